@@ -3,7 +3,6 @@ using Braletor.Goujianwu.Core.Folders;
 using Braletor.Goujianwu.Core.Interfaces;
 using Braletor.Goujianwu.Core.Manifest;
 using Braletor.Goujianwu.Revit.AddIn.Plugins;
-using Braletor.Goujianwu.Revit.AddIn.Windows;
 using Braletor.Goujianwu.Tools.IoC.Interfaces;
 using Braletor.Goujianwu.Tools.Logger;
 using Braletor.Goujianwu.Tools.Serialization;
@@ -18,6 +17,8 @@ namespace Braletor.Goujianwu.Upgrade
 {
     public class GoujianwuUpgradePlugin : LogObject, IGoujianwuPlugin
     {
+        IContainer Container { get; set; }
+
         IApplicationService ApplicationService
         {
             get
@@ -46,6 +47,7 @@ namespace Braletor.Goujianwu.Upgrade
         /// </summary>
         public bool Begin(IContainer container)
         {
+            this.Container = container;
             try
             {
                 // 检查是否升级

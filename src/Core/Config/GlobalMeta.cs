@@ -1,0 +1,7 @@
+namespace Braletor.Goujianwu.Core.Config
+{
+    public class GlobalMeta
+    {
+        public bool EnableAutoUpgrade { get; set; }
+    }
+}

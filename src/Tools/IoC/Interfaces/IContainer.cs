@@ -1,0 +1,7 @@
+namespace Braletor.Goujianwu.Tools.IoC.Interfaces
+{
+    public interface IContainer
+    {
+        T GetService<T>();
+    }
+}
