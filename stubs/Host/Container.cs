@@ -1,4 +1,4 @@
-// Stand-in for the Goujianwu add-in's IoC container: holds services by type.
+// Stand-in for the Goujianwu add-in's IoC container.
 using Braletor.Goujianwu.Tools.IoC.Interfaces;
 using System;
 using System.Collections.Generic;

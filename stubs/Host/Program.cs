@@ -1,4 +1,4 @@
-// Stand-in for the Goujianwu add-in: joins the plug-in's services and calls Begin, Initialize and End as the add-in does.
+// Stand-in for the Goujianwu add-in, which loads the plug-in.
 using Braletor.Goujianwu.Core.Config;
 using Braletor.Goujianwu.Core.Interfaces;
 using Braletor.Goujianwu.Upgrade;
@@ -10,9 +10,6 @@ namespace Host
 {
     public class Program
     {
-        /// <summary>
-        /// Host.exe [newest version]：给出版本时开启自动升级
-        /// </summary>
         static void Main(string[] args)
         {
             Trace.Listeners.Add(new ConsoleTraceListener());

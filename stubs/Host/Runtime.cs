@@ -1,4 +1,4 @@
-// Stand-in for the Goujianwu add-in's runtime: Revit 2020, the plug-in's version, and real copies into the runtime folder.
+// Stand-in for the Goujianwu add-in's runtime.
 using Braletor.Goujianwu.Core.Interfaces;
 using Braletor.Goujianwu.Upgrade;
 using System.IO;

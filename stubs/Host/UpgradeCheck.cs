@@ -1,4 +1,4 @@
-// Stand-in for the Goujianwu server's upgrade check: an upgrade is there when the newest version it was given is greater than the runtime's.
+// Stand-in for the Goujianwu server's upgrade check.
 using Braletor.Goujianwu.Core.Interfaces;
 using Braletor.Goujianwu.Tools.Basic;
 using System;

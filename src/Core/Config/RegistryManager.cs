@@ -9,7 +9,7 @@ namespace Braletor.Goujianwu.Core.Config
         public static RegistryManager Manager { get; } = new RegistryManager();
 
         /// <summary>
-        /// RegisterKeySetter.exe 注册的安装路径，未注册时为 null
+        /// 安装路径，未注册时为 null
         /// </summary>
         public string Path
         {

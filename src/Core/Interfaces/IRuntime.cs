@@ -13,9 +13,6 @@ namespace Braletor.Goujianwu.Core.Interfaces
 
         string GetRuntimePath();
 
-        /// <summary>
-        /// 把安装目录中的文件复制到运行目录，返回副本路径
-        /// </summary>
         string CopyFileToRuntimeFolder(string fileName, bool overwrite);
     }
 }

@@ -3,9 +3,6 @@ using System.Diagnostics;
 
 namespace Braletor.Goujianwu.Tools.Logger
 {
-    /// <summary>
-    /// 通过 System.Diagnostics.Trace 写日志
-    /// </summary>
     public class LogObject
     {
         protected LogObject Logger
