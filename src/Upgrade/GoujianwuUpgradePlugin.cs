@@ -178,7 +178,7 @@ namespace Braletor.Goujianwu.Upgrade
                         var cargoManifestBuffers = client.DownloadData(downloadPath);
                         var jsonSerializer = JsonSerializer.GetSerializer(JsonSerializeType.DataContract);
                         var manifest =
-                            jsonSerializer.Deserialize<CargoManifest>(Encoding.UTF8.GetString(cargoManifestBuffers, 0, cargoManifestBuffers.Length));
+                            jsonSerializer.Deserialize<CargoManifest>(Encoding.UTF8.GetString(cargoManifestBuffers));
 
                         foreach (var file in manifest.Files)
                         {
