@@ -61,7 +61,7 @@ namespace Braletor.Goujianwu.Upgrade
             }
             catch (System.Exception ex)
             {
-                Error(ex);
+                this.Error(ex);
                 return false;
             }
         }
@@ -111,7 +111,7 @@ namespace Braletor.Goujianwu.Upgrade
                      if (upgrade.Result.Result == Tools.Basic.Result.Success && upgrade.Result.Data.HasUpgrade)
                      {
                          this.Logger.Info("Check Upgrade");
-                         Info("start up upgrade.exe:\r\n-v " + this.Runtime.GetAppVersion() + " -q -r " + this.Runtime.GetGoujianwuVersion());
+                         this.Info("start up upgrade.exe:\r\n-v " + this.Runtime.GetAppVersion() + " -q -r " + this.Runtime.GetGoujianwuVersion());
 
                          this.ProcessUpgradeProgram("-v " + this.Runtime.GetAppVersion() + " -q -r " + this.Runtime.GetGoujianwuVersion());
                      }
@@ -127,7 +127,7 @@ namespace Braletor.Goujianwu.Upgrade
             var programPath = this.Runtime.CopyFileToRuntimeFolder(new FileInfo(ProgramFolder.Default.RegisterKeySetter).Name, true);
             if (!File.Exists(programPath))
             {
-                Error("Cannot find program RegisterKeySetter.exe");
+                this.Error("Cannot find program RegisterKeySetter.exe");
                 return;
             }
 
@@ -145,10 +145,10 @@ namespace Braletor.Goujianwu.Upgrade
         /// </summary>
         void ProcessUpgradeProgram(string arguments)
         {
-            var programPath =  this.Runtime.CopyFileToRuntimeFolder(new FileInfo(ProgramFolder.Default.Upgrade).Name, true);
+            var programPath = this.Runtime.CopyFileToRuntimeFolder(new FileInfo(ProgramFolder.Default.Upgrade).Name, true);
             if (!File.Exists(programPath))
             {
-                Error("Cannot find program GoujianwuUpgrade.exe to carry out upgrade operation");
+                this.Error("Cannot find program GoujianwuUpgrade.exe to carry out upgrade operation");
                 return;
             }
 
